@@ -386,7 +386,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
     /// </summary>
     protected override int GetKeyImpl(System.Type type)
         { return ((System.Collections.IList)knownTypes).IndexOf(type); }
-    protected internal override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
     {
         // A key outside 0 to 2 writes nothing.
         switch(key)
@@ -396,7 +396,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             case 2: Write((Data.Root)value, dest); break;
         }
     }
-    protected internal override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
+    protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
     {
         switch(key)
         {

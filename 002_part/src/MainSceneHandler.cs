@@ -151,6 +151,12 @@ public class MainSceneHandler : MonoBehaviour, IScrollPage, IScrollLevel, IHandl
 		BMSoundHelper.Play("button");
 	}
 
+	void OnClickMission()
+	{
+		BMSoundHelper.Play("button");
+		Scene.ChangeTo("MissionScene");
+	}
+
 	void OnClickReset()
 	{
 		BMSoundHelper.Play("button");

@@ -115,6 +115,7 @@ public class MissionSceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 			if (item == null) {
 				continue;
 			}
+			item.UpdateUI();
 		}
 	}
 

@@ -1,0 +1,8 @@
+namespace Data {
+	/// <summary>
+	/// The player's place in the game.
+	/// </summary>
+	public class GameRecord {
+		public int currentLevelIndex;
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for HOTween's EaseType.
+namespace Holoville.HOTween {
+	public enum EaseType {
+		EaseOutQuad,
+		EaseOutBounce
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for HOTween's TweenParms: the property, its end value and the ease.
+namespace Holoville.HOTween {
+	public class TweenParms {
+		internal string property;
+		internal object endValue;
+		internal EaseType ease;
+
+		public TweenParms Prop (string propertyName, object value)
+		{
+			property = propertyName;
+			endValue = value;
+			return this;
+		}
+
+		public TweenParms Ease (EaseType easeType)
+		{
+			ease = easeType;
+			return this;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine's Debug: the log goes to the console.
+namespace UnityEngine {
+	public static class Debug {
+		public static void Log (object message)
+		{
+			System.Console.WriteLine(message);
+		}
+	}
+}
