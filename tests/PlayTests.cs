@@ -126,8 +126,10 @@ public class PlayTests {
 	{
 		GameRun game = GameRun.New();
 		string share = game.Do("tap PlayScene OnClickShare");
-		Assert.Contains("[share] I’m stuck on a Words Block! | I am playing a fun word game", share);
-		Assert.Contains("here. https://store.example/apps/words-block | 320x480 opaque", share);
+		Assert.Contains("[share] I’m stuck on a ", share);
+		Assert.Contains("help me solve this puzzle?\\nDownload ", share);
+		Assert.Contains(" https://store.example/apps/", share);
+		Assert.Contains(" | 320x480 opaque", share);
 	}
 
 	[Fact]

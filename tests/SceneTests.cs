@@ -47,7 +47,7 @@ public class SceneTests {
 	{
 		GameRun game = OnMenu();
 		game.Do("tap MainScene OnClickRate");
-		Assert.Contains("\"Rate Words Block!\"", game.Shown("AlertPopup"));
+		Assert.Contains("OkBtn \"Rate it\"", game.Shown("AlertPopup"));
 		Assert.DoesNotContain("[store]", game.Do("tap AlertPopup OnClickCancelBtn"));
 		Assert.Contains("[store]", game.Do("tap MainScene OnClickRate", "tap AlertPopup OnClickOkBtn"));
 	}
