@@ -44,6 +44,7 @@ public static class Program {
 	{
 		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		int number;
+		float seconds;
 		if (PriveLio.Platform.Answer(line) || words.Length == 0) {
 		} else if (words[0] == "tap" && words.Length == 3) {
 			Tap(words[1], words[2]);
@@ -53,8 +54,8 @@ public static class Program {
 			Swipe(number);
 		} else if (words[0] == "back") {
 			Scene.Escape();
-		} else if (words[0] == "wait" && words.Length == 2) {
-			Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+		} else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+			Wait(seconds);
 		} else if (words[0] == "show") {
 			Show();
 		} else {
@@ -96,8 +97,8 @@ public static class Program {
 
 	static void Swipe (int page)
 	{
-		if (!scrollPage.gameObject.activeInHierarchy) {
-			Console.WriteLine("no level menu on screen");
+		if (!scrollPage.gameObject.activeInHierarchy || page < 0 || page >= scrollPage.PageCount) {
+			Console.WriteLine("no page " + page + " on screen");
 			return;
 		}
 		scrollPage.ChangePage(page, true, 0.5f);
