@@ -66,10 +66,7 @@ public class BlockWords : MonoBehaviour {
 		PlayerPrefs.Save();
 
 		playSceneHandler.OnNewGame();
-		playSceneHandler.UpdateHintLabelTextIntancely();
-		if (PriveLio.Wallet.GetItemCount(HINT_KEY) <= 0) {
-			playSceneHandler.StartCoroutine(playSceneHandler.coCheckFreeHint());
-		}
+		UpdateHints();
 	}
 
 	public IEnumerator NewGameWithTransition (int levelIndex)
@@ -111,10 +108,7 @@ public class BlockWords : MonoBehaviour {
 			if (!BMRegenTimer.HasKey(HINT_KEY)) {
 				BMRegenTimer.Add(HINT_KEY);
 			}
-			playSceneHandler.UpdateHintLabelTextIntancely();
-			if (PriveLio.Wallet.GetItemCount(HINT_KEY) <= 0) {
-				playSceneHandler.StartCoroutine(playSceneHandler.coCheckFreeHint());
-			}
+			UpdateHints();
 		});
 	}
 	#endregion// PUBLIC INTERFACE
@@ -156,6 +150,17 @@ public class BlockWords : MonoBehaviour {
 			word += letters[cells[i]];
 		}
 		return word;
+	}
+
+	/// <summary>
+	/// Shows the hint count, and offers free hints when none is left.
+	/// </summary>
+	void UpdateHints ()
+	{
+		playSceneHandler.UpdateHintLabelTextIntancely();
+		if (PriveLio.Wallet.GetItemCount(HINT_KEY) <= 0) {
+			playSceneHandler.StartCoroutine(playSceneHandler.coCheckFreeHint());
+		}
 	}
 
 	bool IsNeighbour (int a, int b)
