@@ -36,6 +36,16 @@ public class MenuTests {
 		GameRun again = game.Restart();
 		Assert.Contains("Outline", again.Shown("Level21"));
 		Assert.Contains("[title] #BE70CFFF", again.Shown("Title"));
+
+		// Past the eighth page the buttons wrap through the eight colours, as the title does.
+		dynamic levels = again.Data.levelDatas;
+		System.Array more = System.Array.CreateInstance(levels.GetType().GetElementType(), 161);
+		for (int i = 0; i < more.Length; i++) {
+			more.SetValue(levels[i % levels.Length], i);
+		}
+		again.Data.levelDatas = (dynamic) more;
+		again.Do("tap MainScene OnClickMission", "tap MissionScene Back", "page 8");
+		Assert.Contains("Level161 [level_button] #ED4D60FF", again.Shown("Level161"));
 	}
 
 	[Fact]

@@ -26,8 +26,8 @@ public class MainSceneHandler : MonoBehaviour, IScrollPage, IScrollLevel, IHandl
 
 	public Transform[] botBarElements;
 	/// <summary>
-	/// Runs parallel to shadowColors. Entry n colors the level buttons on page n, and the title
-	/// wraps through it with a modulo.
+	/// Runs parallel to shadowColors. Entry n colors the level buttons and the title on page n;
+	/// both wrap through it with a modulo.
 	/// </summary>
 	private Color32[] defaultColors = {
 		new Color32(0xED, 0x4D, 0x60, 0xFF),
@@ -79,9 +79,9 @@ public class MainSceneHandler : MonoBehaviour, IScrollPage, IScrollLevel, IHandl
 
 		LevelHandler levelHandler = level.GetComponent<LevelHandler>();
 		// Page index picks the palette entry: levels 0-19 use entry 0 and levels 20-39 use entry
-		// 1.
-		Color color = defaultColors[levelIndex / MAX_LEVEL_COUNT_PER_PAGE];
-		Color shadowColor = shadowColors[levelIndex / MAX_LEVEL_COUNT_PER_PAGE];
+		// 1. The modulo wraps the 8 colors, as the title's does.
+		Color color = defaultColors[levelIndex / MAX_LEVEL_COUNT_PER_PAGE % defaultColors.Length];
+		Color shadowColor = shadowColors[levelIndex / MAX_LEVEL_COUNT_PER_PAGE % shadowColors.Length];
 		levelHandler.SetData(levelIndex, color, shadowColor);
 
 		bool didClear = false;

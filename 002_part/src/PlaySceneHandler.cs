@@ -141,6 +141,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 
 		if (null == screenShot) {
 			Debug.Log("Fail to Build Texture2D");
+			return;
 		}
 
 		PriveLio.BMTool.ConvertToNonTransparent(screenShot);
