@@ -97,7 +97,7 @@ public class MissionSceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 			MissionItem handler = obj.GetComponent<MissionItem>();
 			// Each completion recounts the total, so the "x / y" label updates without re-entering
 			// the scene.
-			handler.OnCompleteMission += new System.Action(OnCompleteMission);
+			handler.OnCompleteMission += OnCompleteMission;
 			handler.SetData(missionData[i]);
 		}
 	}

@@ -135,9 +135,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 
 		BMSoundHelper.Play("button");
 
-		Texture2D screenShot = null;
-
-		screenShot = renderTextureCamera.BuildTexture2D();
+		Texture2D screenShot = renderTextureCamera.BuildTexture2D();
 
 		if (null == screenShot) {
 			Debug.Log("Fail to Build Texture2D");
@@ -147,8 +145,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 		PriveLio.BMTool.ConvertToNonTransparent(screenShot);
 		
 		string subject = "I’m stuck on a Words Block!";
-		string mobileAppLink = string.Empty;
-		mobileAppLink = "https://store.example/apps/words-block";
+		string mobileAppLink = "https://store.example/apps/words-block";
 
 		string text = string.Format("I am playing a fun word game called Words Block!\nCan you please help me solve this puzzle?\nDownload Words Block! here. {0}", mobileAppLink);
 		
@@ -257,7 +254,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 
 		UpdateHintLabelTextIntancely();
 
-		hintCountLabel.text = string.Format("Hint:{0}", PriveLio.Wallet.GetItemCount("hint"));;
+		hintCountLabel.text = string.Format("Hint:{0}", PriveLio.Wallet.GetItemCount("hint"));
 		UpdateHintProgressBar(0);
 	}
 
@@ -316,7 +313,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 	/// </summary>
 	void UpdateHintTimer ()
 	{
-		if (PriveLio.Wallet.GetItemCount("hint") >= 5) {
+		if (PriveLio.Wallet.GetItemCount("hint") >= MAX_HINT_COUNT) {
 			return;
 		}
 
