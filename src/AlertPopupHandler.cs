@@ -11,7 +11,7 @@ public class AlertPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd {
 	enum ALERT_TYPE
 	{
 		/// <summary>
-		/// Values index contents, so their order must match the Add order in InitAlertContens.
+		/// Values index contents, so their order must match the Add order in InitAlertContents.
 		/// </summary>
 		RESET = 0,
 		RATE = 1
@@ -37,7 +37,7 @@ public class AlertPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd {
 
 	void Awake ()
 	{
-		InitAlertContens();
+		InitAlertContents();
 	}
 
 	#region IPopupWnd
@@ -98,7 +98,7 @@ public class AlertPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd {
 		return type;
 	}
 
-	void InitAlertContens ()
+	void InitAlertContents ()
 	{
 		// Entry layout is title, description, cancel label, ok label; UpdateUI reads indexes 0 to
 		// 3.

@@ -157,7 +157,7 @@ public class BlockWords : MonoBehaviour {
 	/// </summary>
 	void UpdateHints ()
 	{
-		playSceneHandler.UpdateHintLabelTextIntancely();
+		playSceneHandler.UpdateHintLabelTextInstantly();
 		if (PriveLio.Wallet.GetItemCount(HINT_KEY) <= 0) {
 			playSceneHandler.StartCoroutine(playSceneHandler.coCheckFreeHint());
 		}

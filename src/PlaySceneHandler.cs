@@ -220,7 +220,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 						    // Only a fully watched video grants a hint. Skipped or failed results
 						    // give nothing.
 						    PriveLio.Wallet.Gain("hint", 1);
-							UpdateHintLabelTextIntancely();
+							UpdateHintLabelTextInstantly();
 						    break;
 					    case UnityEngine.Advertisements.ShowResult.Skipped:
 					        Debug.Log("skipped");
@@ -252,7 +252,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 		PriveLio.Wallet.Gain("hint", diff);
 		BMRegenTimer.Remove("hint");
 
-		UpdateHintLabelTextIntancely();
+		UpdateHintLabelTextInstantly();
 
 		hintCountLabel.text = string.Format("Hint:{0}", PriveLio.Wallet.GetItemCount("hint"));
 		UpdateHintProgressBar(0);
@@ -283,7 +283,7 @@ public class PlaySceneHandler : MonoBehaviour, IHandlerBase, IGameScene {
 		}
 	}
 
-	public void UpdateHintLabelTextIntancely ()
+	public void UpdateHintLabelTextInstantly ()
 	{
 		hintCountLabel.text = string.Format("Hint:{0}", PriveLio.Wallet.GetItemCount("hint"));
 	}
