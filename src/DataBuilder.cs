@@ -14,29 +14,26 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
         // Only the exact type's fields are written, so a subclass instance would lose data. It is
         // rejected here instead.
         if(obj.GetType() != typeof(Data.GameData)) ThrowUnexpectedSubtype(typeof(Data.GameData), obj.GetType());
-        string tmp0 = obj.dataString;
         // A null string is not written, so after reading, the field keeps whatever value the
         // object had before.
-        if(tmp0!=null)
+        if(obj.dataString!=null)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
-            ProtoBuf.ProtoWriter.WriteString(tmp0, dest);
+            ProtoBuf.ProtoWriter.WriteString(obj.dataString, dest);
         }
-        int tmp1 = obj.dataInt;
         // Zero is never written, so a stored 0 and a missing field read back the same. A fresh
         // object keeps the type's default value either way.
-        if(tmp1!=0)
+        if(obj.dataInt!=0)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
-            ProtoBuf.ProtoWriter.WriteInt32(tmp1, dest);
+            ProtoBuf.ProtoWriter.WriteInt32(obj.dataInt, dest);
         }
-        string tmp100 = obj.key;
-        if(tmp100!=null)
+        if(obj.key!=null)
         {
             // Field 100 holds the key in both GameData and LevelDatas. It is numbered apart from
             // the content fields so that new fields can use the low numbers.
             ProtoBuf.ProtoWriter.WriteFieldHeader(100, ProtoBuf.WireType.String, dest);
-            ProtoBuf.ProtoWriter.WriteString(tmp100, dest);
+            ProtoBuf.ProtoWriter.WriteString(obj.key, dest);
         }
     }
     private static Data.GameData Read(Data.GameData obj, ProtoBuf.ProtoReader source)
@@ -49,10 +46,9 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                 // through NoteObject before any of its values are set.
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.GameData(), source);
                 {
-                    Data.GameData tmp0 = obj;
-                    string tmp1 = source.ReadString();
+                    string dataString = source.ReadString();
                     // The null check keeps the previous value if the reader returns no string.
-                    if(tmp1!=null) tmp0.dataString = tmp1;
+                    if(dataString!=null) obj.dataString = dataString;
                 }
                 break;
             case 2:
@@ -62,9 +58,8 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             case 100:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.GameData(), source);
                 {
-                    Data.GameData tmp2 = obj;
-                    string tmp3 = source.ReadString();
-                    if(tmp3!=null) tmp2.key = tmp3;
+                    string key = source.ReadString();
+                    if(key!=null) obj.key = key;
                 }
                 break;
             default:
@@ -82,74 +77,66 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
     private static void Write(Data.LevelDatas obj, ProtoBuf.ProtoWriter dest)
     {
         if(obj.GetType() != typeof(Data.LevelDatas)) ThrowUnexpectedSubtype(typeof(Data.LevelDatas), obj.GetType());
-        int tmp0 = obj.index;
-        if(tmp0!=0)
+        if(obj.index!=0)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-            ProtoBuf.ProtoWriter.WriteInt32(tmp0, dest);
+            ProtoBuf.ProtoWriter.WriteInt32(obj.index, dest);
         }
-        string tmp1 = obj.clue;
-        if(tmp1!=null)
+        if(obj.clue!=null)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, dest);
-            ProtoBuf.ProtoWriter.WriteString(tmp1, dest);
+            ProtoBuf.ProtoWriter.WriteString(obj.clue, dest);
         }
-        int tmp2 = obj.width;
-        if(tmp2!=0)
+        if(obj.width!=0)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
-            ProtoBuf.ProtoWriter.WriteInt32(tmp2, dest);
+            ProtoBuf.ProtoWriter.WriteInt32(obj.width, dest);
         }
-        int tmp3 = obj.height;
-        if(tmp3!=0)
+        if(obj.height!=0)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
-            ProtoBuf.ProtoWriter.WriteInt32(tmp3, dest);
+            ProtoBuf.ProtoWriter.WriteInt32(obj.height, dest);
         }
         // write words
-        char[] tmp4 = obj.words;
-        if(tmp4 != null)
+        if(obj.words != null)
         {
-            for(int i = 0; i < tmp4.Length; i++)
+            for(int i = 0; i < obj.words.Length; i++)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                 // The char widens implicitly to ushort. Each char is stored as a varint under
                 // field 5.
-                ProtoBuf.ProtoWriter.WriteUInt16(tmp4[i], dest);
+                ProtoBuf.ProtoWriter.WriteUInt16(obj.words[i], dest);
             }
         }
         // write answers
-        string[] tmp5 = obj.answers;
-        if(tmp5 != null)
+        if(obj.answers != null)
         {
-            for(int i = 0; i < tmp5.Length; i++)
+            for(int i = 0; i < obj.answers.Length; i++)
             {
-                string tmp = tmp5[i];
+                string answer = obj.answers[i];
                 // Null answers are not written, so a read back array is shorter. For answers {"A",
                 // null, "C"}, 2 entries come back and "C" moves from position 2 to 1, while
                 // answerBeginIndices keeps all 3 of its values.
-                if(tmp != null)
+                if(answer != null)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.String, dest);
-                    ProtoBuf.ProtoWriter.WriteString(tmp, dest);
+                    ProtoBuf.ProtoWriter.WriteString(answer, dest);
                 }
             }
         }
         // write answerBeginIndices
-        int[] tmp6 = obj.answerBeginIndices;
-        if(tmp6 != null)
+        if(obj.answerBeginIndices != null)
         {
-            for(int i = 0; i < tmp6.Length; i++)
+            for(int i = 0; i < obj.answerBeginIndices.Length; i++)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest);
-                ProtoBuf.ProtoWriter.WriteInt32(tmp6[i], dest);
+                ProtoBuf.ProtoWriter.WriteInt32(obj.answerBeginIndices[i], dest);
             }
         }
-        string tmp100 = obj.key;
-        if(tmp100!=null)
+        if(obj.key!=null)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(100, ProtoBuf.WireType.String, dest);
-            ProtoBuf.ProtoWriter.WriteString(tmp100, dest);
+            ProtoBuf.ProtoWriter.WriteString(obj.key, dest);
         }
     }
     private static Data.LevelDatas Read(Data.LevelDatas obj, ProtoBuf.ProtoReader source)
@@ -164,9 +151,8 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             case 2:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.LevelDatas(), source);
                 {
-                    Data.LevelDatas tmp0 = obj;
-                    string tmp1 = source.ReadString();
-                    if(tmp1!=null) tmp0.clue = tmp1;
+                    string clue = source.ReadString();
+                    if(clue!=null) obj.clue = clue;
                 }
                 break;
             case 3:
@@ -180,8 +166,7 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             case 5:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.LevelDatas(), source);
                 {
-                    Data.LevelDatas tmp2 = obj;
-                    char[] oldValue = tmp2.words, newValue;
+                    char[] oldValue = obj.words, newValue;
                     {
                         System.Collections.Generic.List<char> list = new System.Collections.Generic.List<char>();
                         // Words are always written unpacked, one header per char. The reader also
@@ -207,26 +192,21 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                             }
                             while (source.TryReadFieldHeader(fieldNumber));
                         }
-                        char[] tmp = oldValue;
-                        int oldLen = tmp == null ? 0 : tmp.Length;
-                        // fieldNumber is reused here as the old length. This is harmless because
-                        // the outer loop reassigns it from the next header before switching.
-                        fieldNumber = oldLen;
+                        int oldLen = oldValue == null ? 0 : oldValue.Length;
                         newValue = new char[oldLen + list.Count];
                         // Reading appends rather than replaces. If words already holds 3 chars and
                         // 2 more arrive, the result holds 5 with the old ones first, so
                         // deserializing into a filled object concatenates the two sets.
-                        if(fieldNumber!=0) oldValue.CopyTo(newValue, 0);
-                        list.CopyTo(newValue, fieldNumber);
+                        if(oldLen!=0) oldValue.CopyTo(newValue, 0);
+                        list.CopyTo(newValue, oldLen);
                     }
-                    if(newValue!=null) tmp2.words = newValue;
+                    if(newValue!=null) obj.words = newValue;
                 }
                 break;
             case 6:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.LevelDatas(), source);
                 {
-                    Data.LevelDatas tmp3 = obj;
-                    string[] oldValue = tmp3.answers, newValue;
+                    string[] oldValue = obj.answers, newValue;
                     {
                         System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
                         fieldNumber = source.FieldNumber
@@ -235,21 +215,18 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                         {
                             list.Add(source.ReadString());
                         } while (source.TryReadFieldHeader(fieldNumber));
-                        string[] tmp = oldValue;
-                        int oldLen = tmp == null ? 0 : tmp.Length;
-                        fieldNumber = oldLen;
+                        int oldLen = oldValue == null ? 0 : oldValue.Length;
                         newValue = new string[oldLen + list.Count];
-                        if(fieldNumber!=0) oldValue.CopyTo(newValue, 0);
-                        list.CopyTo(newValue, fieldNumber);
+                        if(oldLen!=0) oldValue.CopyTo(newValue, 0);
+                        list.CopyTo(newValue, oldLen);
                     }
-                    if(newValue!=null) tmp3.answers = newValue;
+                    if(newValue!=null) obj.answers = newValue;
                 }
                 break;
             case 7:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.LevelDatas(), source);
                 {
-                    Data.LevelDatas tmp4 = obj;
-                    int[] oldValue = tmp4.answerBeginIndices, newValue;
+                    int[] oldValue = obj.answerBeginIndices, newValue;
                     {
                         System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
                         if (source.WireType == ProtoBuf.WireType.String) // packed element arrays always use string wiretype
@@ -270,22 +247,19 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                             }
                             while (source.TryReadFieldHeader(fieldNumber));
                         }
-                        int[] tmp = oldValue;
-                        int oldLen = tmp == null ? 0 : tmp.Length;
-                        fieldNumber = oldLen;
+                        int oldLen = oldValue == null ? 0 : oldValue.Length;
                         newValue = new int[oldLen + list.Count];
-                        if(fieldNumber!=0) oldValue.CopyTo(newValue, 0);
-                        list.CopyTo(newValue, fieldNumber);
+                        if(oldLen!=0) oldValue.CopyTo(newValue, 0);
+                        list.CopyTo(newValue, oldLen);
                     }
-                    if(newValue!=null) tmp4.answerBeginIndices = newValue;
+                    if(newValue!=null) obj.answerBeginIndices = newValue;
                 }
                 break;
             case 100:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.LevelDatas(), source);
                 {
-                    Data.LevelDatas tmp5 = obj;
-                    string tmp6 = source.ReadString();
-                    if(tmp6!=null) tmp5.key = tmp6;
+                    string key = source.ReadString();
+                    if(key!=null) obj.key = key;
                 }
                 break;
             default:
@@ -300,27 +274,25 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
     private static void Write(Data.Root obj, ProtoBuf.ProtoWriter dest)
     {
         if(obj.GetType() != typeof(Data.Root)) ThrowUnexpectedSubtype(typeof(Data.Root), obj.GetType());
-        Data.GameData tmp0 = obj.gameData;
-        if(tmp0 != null)
+        if(obj.gameData != null)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
             // The nested message is written length-prefixed between StartSubItem and EndSubItem,
             // and these calls must stay paired.
-            ProtoBuf.SubItemToken tmp99 = ProtoBuf.ProtoWriter.StartSubItem(tmp0, dest); Write(tmp0, dest); ProtoBuf.ProtoWriter.EndSubItem(tmp99, dest);
+            ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(obj.gameData, dest); Write(obj.gameData, dest); ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
         // write levelDatas
-        Data.LevelDatas[] tmp1 = obj.levelDatas;
-        if(tmp1 != null)
+        if(obj.levelDatas != null)
         {
-            for(int i = 0; i < tmp1.Length; i++)
+            for(int i = 0; i < obj.levelDatas.Length; i++)
             {
-                Data.LevelDatas tmp = tmp1[i];
+                Data.LevelDatas level = obj.levelDatas[i];
                 // Null levels are dropped the same way, so positions in levelDatas after a null
                 // shift down on reload.
-                if(tmp != null)
+                if(level != null)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, dest);
-                    ProtoBuf.SubItemToken tmp99 = ProtoBuf.ProtoWriter.StartSubItem(tmp, dest); Write(tmp, dest); ProtoBuf.ProtoWriter.EndSubItem(tmp99, dest);
+                    ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(level, dest); Write(level, dest); ProtoBuf.ProtoWriter.EndSubItem(token, dest);
                 }
             }
         }
@@ -333,22 +305,20 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
             case 1:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.Root(), source);
                 {
-                    Data.Root tmp0 = obj;
                     // The sub-item token limits the nested Read to this message's bytes.
                     // EndSubItem must run before the next outer field is read.
                     ProtoBuf.SubItemToken tokenSub = ProtoBuf.ProtoReader.StartSubItem(source);
                     // The existing gameData is passed in, so fields in the stream overwrite it in
                     // place and fields absent from the stream keep their current values.
-                    Data.GameData newType1 = Read( obj.gameData, source);
+                    Data.GameData gameData = Read( obj.gameData, source);
                     ProtoBuf.ProtoReader.EndSubItem(tokenSub, source);
-                    if(newType1!=null) tmp0.gameData = newType1;
+                    if(gameData!=null) obj.gameData = gameData;
                 }
                 break;
             case 2:
                 if(obj==null) ProtoBuf.ProtoReader.NoteObject(obj = new Data.Root(), source);
                 {
-                    Data.Root tmp2 = obj;
-                    Data.LevelDatas[] oldValue = tmp2.levelDatas, newValue;
+                    Data.LevelDatas[] oldValue = obj.levelDatas, newValue;
                     {
                         System.Collections.Generic.List<Data.LevelDatas> list = new System.Collections.Generic.List<Data.LevelDatas>();
                         fieldNumber = source.FieldNumber
@@ -363,14 +333,12 @@ public sealed class DataBuilder : ProtoBuf.Meta.TypeModel
                             ProtoBuf.ProtoReader.EndSubItem(tokenSub, source);
                             list.Add(item);
                         } while (source.TryReadFieldHeader(fieldNumber));
-                        Data.LevelDatas[] tmp = oldValue;
-                        int oldLen = tmp == null ? 0 : tmp.Length;
-                        fieldNumber = oldLen;
+                        int oldLen = oldValue == null ? 0 : oldValue.Length;
                         newValue = new Data.LevelDatas[oldLen + list.Count];
-                        if(fieldNumber!=0) oldValue.CopyTo(newValue, 0);
-                        list.CopyTo(newValue, fieldNumber);
+                        if(oldLen!=0) oldValue.CopyTo(newValue, 0);
+                        list.CopyTo(newValue, oldLen);
                     }
-                    if(newValue!=null) tmp2.levelDatas = newValue;
+                    if(newValue!=null) obj.levelDatas = newValue;
                 }
                 break;
             default:
